@@ -94,6 +94,8 @@ namespace UnityEngine
         public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
     }
 
+    public class Gradient { }
+
     public struct Color32
     {
         public byte r, g, b, a;
