@@ -4,7 +4,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Base of the tests: each starts from an empty scene, fresh prefs and a clean messenger table.
+/// Base of the tests: each starts from an empty scene and a new player profile.
 /// </summary>
 public abstract class SceneTest : System.IDisposable
 {
@@ -12,6 +12,8 @@ public abstract class SceneTest : System.IDisposable
     {
         Host.Clear();
         PlayerPrefs.DeleteAll();
+        Player.Load();
+        DoozyUI.UIManager.shown.Clear();
     }
 
     public void Dispose()

@@ -49,7 +49,12 @@ namespace UnityEngine
 
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject { return (T)Activator.CreateInstance(typeof(T), true); }
+        public static T CreateInstance<T>() where T : ScriptableObject
+        {
+            T so = (T)Activator.CreateInstance(typeof(T), true);
+            PlayerLoop.Deserialize(so);
+            return so;
+        }
     }
 
     public sealed class GameObject : Object
@@ -85,6 +90,7 @@ namespace UnityEngine
         {
             Component c = (Component)Activator.CreateInstance(type, true);
             c.go = this;
+            PlayerLoop.Deserialize(c);
             components.Add(c);
             if (c is MonoBehaviour mb && activeInHierarchy) PlayerLoop.Wake(mb);
             return c;

@@ -182,8 +182,9 @@ namespace UnityEngine
             if (obj is GameObject go)
             {
                 if (go.activeInHierarchy) { go.active = false; ActiveChanged(go); }
-                foreach (Transform child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
+                // Parent first: its OnDestroy still sees its children, as in Unity.
                 foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToArray()) DestroyNow(mb);
+                foreach (Transform child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
                 foreach (Component c in go.components) c.destroyed = true;
                 go.transform.parent?.children.Remove(go.transform);
                 objects.Remove(go);
@@ -255,15 +256,33 @@ namespace UnityEngine
 
         static void CopyFields(object from, object to, Dictionary<object, object> map)
         {
-            for (Type t = from.GetType(); t != typeof(Object) && t != typeof(object); t = t.BaseType)
+            foreach (FieldInfo f in SerializedFields(from.GetType(), true))
+                f.SetValue(to, CopyValue(f.GetValue(from), map));
+        }
+
+        /// <summary>What Unity's serializer gives a new object: no null string, array, list or serializable class in its fields.</summary>
+        internal static void Deserialize(object obj, int depth = 0)
+        {
+            foreach (FieldInfo f in SerializedFields(obj.GetType(), false))
             {
-                bool engine = t.Namespace != null && t.Namespace.StartsWith("UnityEngine");
+                Type t = f.FieldType;
+                if (f.GetValue(obj) != null || typeof(Object).IsAssignableFrom(t) || depth > 7) continue;
+                object value = t == typeof(string) ? "" : t.IsArray ? Array.CreateInstance(t.GetElementType(), 0) : Activator.CreateInstance(t, true);
+                if (!(value is string || value is IList)) Deserialize(value, depth + 1);
+                f.SetValue(obj, value);
+            }
+        }
+
+        /// <summary>Serialized fields: public or [SerializeField] ones of serializable types; an engine type's own state too.</summary>
+        static IEnumerable<FieldInfo> SerializedFields(Type type, bool engineState)
+        {
+            for (Type t = type; t != typeof(Object) && t != typeof(object); t = t.BaseType)
+            {
+                bool engine = engineState && t.Namespace != null && t.Namespace.StartsWith("UnityEngine");
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    if (f.IsDefined(typeof(NonSerializedAttribute)) || f.IsInitOnly) continue;
-                    if (!engine && ((!f.IsPublic && !f.IsDefined(typeof(SerializeField))) || !Serialized(f.FieldType))) continue;
-                    f.SetValue(to, CopyValue(f.GetValue(from), map));
-                }
+                    if (!f.IsDefined(typeof(NonSerializedAttribute)) && !f.IsInitOnly
+                        && (engine || ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && Serialized(f.FieldType))))
+                        yield return f;
             }
         }
 
