@@ -36,6 +36,11 @@ namespace UnityEngine
         public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
         public static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
+        public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
+        {
+            Vector3 d = target - current;
+            return d.magnitude <= maxDistanceDelta ? target : current + d.normalized * maxDistanceDelta;
+        }
 
         internal Num.Vector3 ToNum { get { return new Num.Vector3(x, y, z); } }
         internal static Vector3 From(Num.Vector3 v) { return new Vector3(v.X, v.Y, v.Z); }

@@ -32,12 +32,11 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return PlayerLoop.Clone(original, null, new Pose(position, rotation)); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return PlayerLoop.Clone(original, parent, new Pose(position, rotation)); }
 
-        public static T FindObjectOfType<T>() where T : Object
+        public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
+
+        public static T[] FindObjectsOfType<T>() where T : Object
         {
-            foreach (GameObject go in PlayerLoop.objects.ToArray())
-                if (go.activeInHierarchy)
-                    foreach (T c in go.components.OfType<T>()) return c;
-            return null;
+            return PlayerLoop.objects.ToArray().Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<T>()).ToArray();
         }
     }
 
