@@ -150,6 +150,7 @@ public class TripScene
         Fill(gm);
         gm.orbitCamera.enabled = false;
         gm.safeModeObjects.SetActive(false);
+        gm.touchArea.SetActive(false);
     }
 
     /// <summary>Drives the truck to target at speed, firing the triggers it enters, until it is there or a panel stops it.</summary>

@@ -9,12 +9,14 @@ public class AudioManager : Singleton<AudioManager>
 {
     public AssetAudio[] sounds;
     public AssetAudio backgroundMusic;
-    [HideInInspector] public AudioSource source, music;
+    [HideInInspector] public AudioSource music;
+    /// <summary>One source a sound, so that a sound doesn't cut off another.</summary>
+    AudioSource[] sources;
 
     public override void Awake()
     {
         base.Awake();
-        source = gameObject.AddComponent<AudioSource>();
+        sources = sounds.Select(s => gameObject.AddComponent<AudioSource>()).ToArray();
         music = gameObject.AddComponent<AudioSource>();
         music.loop = true;
     }
@@ -22,9 +24,9 @@ public class AudioManager : Singleton<AudioManager>
     /// <summary>Plays the sound with that assetName at its volume and pitch; an unknown name plays nothing.</summary>
     public void Play(string soundName)
     {
-        AssetAudio sound = sounds.FirstOrDefault(s => s.assetName == soundName);
-        if (sound != null)
-            Play(source, sound);
+        int i = sounds.FindIndex(s => s.assetName == soundName);
+        if (i >= 0)
+            Play(sources[i], sounds[i]);
     }
 
     public void PlayBackgroundMusic()

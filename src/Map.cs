@@ -11,7 +11,7 @@ public class Map : MonoBehaviour
 {
     public Transform exit;
     public GameObject startCars, enterTrigger, exitTrigger;
-    /// <summary>The GPS waypoints set on this map, in driving order; null while none are.</summary>
+    /// <summary>The GPS waypoints set on this map, in driving order; empty while none are.</summary>
     [HideInInspector] public List<Transform> path;
 
     public MapPoint GetMapPoint(int id)

@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class MiniMap : Singleton<MiniMap>
 {
-    /// <summary>The route the GPS shows, in driving order; null until it starts.</summary>
+    /// <summary>The route the GPS shows, in driving order; empty until it starts.</summary>
     [HideInInspector] public List<Transform> route;
 
     /// <summary>Starts the GPS after delay seconds, once the pieces have set their waypoints.</summary>

@@ -10,7 +10,7 @@ using UnityEngine;
 public class Road : MonoBehaviour
 {
     public Transform waypoints, exit;
-    /// <summary>The waypoints set on this road, in driving order; null while off.</summary>
+    /// <summary>The waypoints set on this road, in driving order; none while off.</summary>
     [HideInInspector] public List<Transform> path;
 
     public IEnumerator SetWaypoints(bool reverse, float delay)
