@@ -11,7 +11,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float timeScale = 1;
         public static float time { get { return (float)PlayerLoop.now; } }
     }
@@ -36,7 +35,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { prefs[key] = value; }
         public static string GetString(string key, string defaultValue = "") { return prefs.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
         public static void SetString(string key, string value) { prefs[key] = value; }
-        public static bool HasKey(string key) { return prefs.ContainsKey(key); }
         public static void DeleteAll() { prefs.Clear(); }
         public static void Save() { }
     }
@@ -127,7 +125,6 @@ namespace UnityEngine
         bool instanced;
 
         public Bounds bounds { get { return rendererBounds; } set { rendererBounds = value; } }
-        public Material sharedMaterial { get { return mats.FirstOrDefault(); } set { mats = new[] { value }; instanced = false; } }
         public Material[] sharedMaterials { get { return (Material[])mats.Clone(); } set { mats = (Material[])value.Clone(); instanced = false; } }
         public Material material
         {
@@ -159,10 +156,8 @@ namespace UnityEngine
         public void SetIKRotationWeight(AvatarIKGoal goal, float value) { ikRotationWeights[(int)goal] = value; }
         public void SetIKPosition(AvatarIKGoal goal, Vector3 goalPosition) { ikPositions[(int)goal] = goalPosition; }
         public void SetIKRotation(AvatarIKGoal goal, Quaternion goalRotation) { ikRotations[(int)goal] = goalRotation; }
-        public float GetIKPositionWeight(AvatarIKGoal goal) { return ikPositionWeights[(int)goal]; }
         public float GetIKRotationWeight(AvatarIKGoal goal) { return ikRotationWeights[(int)goal]; }
         public Vector3 GetIKPosition(AvatarIKGoal goal) { return ikPositions[(int)goal]; }
-        public Quaternion GetIKRotation(AvatarIKGoal goal) { return ikRotations[(int)goal]; }
     }
 
     public class AudioClip : Object

@@ -148,7 +148,6 @@ namespace UnityEngine
                 if (this is MonoBehaviour mb) PlayerLoop.EnabledChanged(mb);
             }
         }
-        public bool isActiveAndEnabled { get { return isEnabled && go.activeInHierarchy; } }
     }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }

@@ -27,14 +27,12 @@ namespace UnityEngine
             return c;
         }
         public void StopCoroutine(string methodName) { PlayerLoop.StopCoroutines(c => c.owner == this && c.methodName == methodName); }
-        public void StopAllCoroutines() { PlayerLoop.StopCoroutines(c => c.owner == this); }
 
         public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1); }
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
             PlayerLoop.invokes.Add(new PlayerLoop.Invocation { owner = this, methodName = methodName, due = PlayerLoop.now + time, rate = repeatRate });
         }
-        public void CancelInvoke() { PlayerLoop.invokes.RemoveAll(i => i.owner == this); }
         public void CancelInvoke(string methodName) { PlayerLoop.invokes.RemoveAll(i => i.owner == this && i.methodName == methodName); }
     }
 
@@ -146,7 +144,6 @@ namespace UnityEngine
         internal static void Frame(float dt)
         {
             frame++;
-            Time.unscaledDeltaTime = dt;
             Time.deltaTime = dt * Time.timeScale;
             now += Time.deltaTime;
             List<MonoBehaviour> all = objects.ToArray().Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
