@@ -35,7 +35,7 @@ public class HudTests : SceneTest
     }
 
     [Fact]
-    public void Start_Avatar_LoadingFadesOut()
+    public void StartAvatarLoadingFadesOut()
     {
         Player.Instance.AvatarGender = 1;
         Wake();
@@ -44,7 +44,7 @@ public class HudTests : SceneTest
     }
 
     [Fact]
-    public void Drains_OnlyAboveSpeed5()
+    public void DrainsOnlyAboveSpeed5()
     {
         Wake(t => { t.gm.fuelDecreaseTime = t.gm.eatDecreaseTime = 1; t.gm.eatDecreaseAmount = 30; });
         Drive(2, 5);
@@ -55,7 +55,7 @@ public class HudTests : SceneTest
     }
 
     [Fact]
-    public void Drains_NoFuelForZeroAmount()
+    public void DrainsNoFuelForZeroAmount()
     {
         Wake(t => { t.gm.fuelDecreaseTime = .1f; t.truckPrefab.GetComponent<AssetBody>().fuelDecreaseAmount = 0; });
         Drive(3, 20);
@@ -63,7 +63,7 @@ public class HudTests : SceneTest
     }
 
     [Fact]
-    public void Drains_EmptyMeterWarnsOnce_RepeatsSound()
+    public void DrainsEmptyMeterWarnsOnceRepeatsSound()
     {
         Meters(60, 60);
         Assert.Equal("2 True warning+hungry+yawn", ui.txtWarning.text + " " + ui.sleepEffect.gameObject.activeSelf + " " + Sounds());
@@ -72,7 +72,7 @@ public class HudTests : SceneTest
     }
 
     [Fact]
-    public void Panel_OutOfFuel_Charge_HoldsCar()
+    public void PanelOutOfFuelChargeHoldsCar()
     {
         Player.Instance.Trucks[0].fuel = .1f;
         Wake(t => { t.gm.fuelDecreaseTime = 1; t.ui.btnStartStop.SetActive(false); t.truckPrefab.GetComponent<AssetBody>().isFuel = false; });
@@ -87,7 +87,7 @@ public class HudTests : SceneTest
     [InlineData(St.fuel, "Buy fuel 250$")]
     [InlineData(St.restaurant, "Eat at the restaurant 50$")]
     [InlineData(St.hotel, "Sleep at the hotel 100$")]
-    public void Panel_StationPrices(St station, string panel)
+    public void PanelStationPrices(St station, string panel)
     {
         Player.Instance.Trucks[0].fuel = .5f;
         Wake();
@@ -98,7 +98,7 @@ public class HudTests : SceneTest
     }
 
     [Fact]
-    public void Buy_FuelSaved_Charged13sLater()
+    public void BuyFuelSavedCharged13sLater()
     {
         Player.Instance.Trucks[0].fuel = .5f;
         Player.AddMoney(1000);
@@ -114,7 +114,7 @@ public class HudTests : SceneTest
     }
 
     [Fact]
-    public void Buy_FoodRefillsEmptyHunger()
+    public void BuyFoodRefillsEmptyHunger()
     {
         Player.AddMoney(100);
         Meters(60, 0);
@@ -127,7 +127,7 @@ public class HudTests : SceneTest
     }
 
     [Fact]
-    public void Buy_Hotel6h_FoodKeepsOtherWarning()
+    public void BuyHotel6hFoodKeepsOtherWarning()
     {
         Player.AddMoney(150);
         Meters(10, 60);
@@ -141,7 +141,7 @@ public class HudTests : SceneTest
     }
 
     [Fact]
-    public void Buy_NotEnoughMoney()
+    public void BuyNotEnoughMoney()
     {
         Wake();
         ui.BuyPanel(St.restaurant);
@@ -152,7 +152,7 @@ public class HudTests : SceneTest
     }
 
     [Fact]
-    public void BuyCancel_Rechecks3sLater()
+    public void BuyCancelRechecks3sLater()
     {
         Player.Instance.Trucks[0].fuel = 0;
         Wake();
@@ -165,7 +165,7 @@ public class HudTests : SceneTest
     }
 
     [Fact]
-    public void Pause_Toggles_ResumeLoadScene1sLater()
+    public void PauseTogglesResumeLoadScene1sLater()
     {
         Wake();
         Time.timeScale = .5f;
@@ -188,7 +188,7 @@ public class HudTests : SceneTest
     }
 
     [Fact]
-    public void Messages_DefaultHeader_InfoFades()
+    public void MessagesDefaultHeaderInfoFades()
     {
         Wake();
         ui.ShowMessage("Tyres worn");
@@ -203,7 +203,7 @@ public class HudTests : SceneTest
     }
 
     [Fact]
-    public void SideViews_FpsOnly_Clip_RightMirror()
+    public void SideViewsFpsOnlyClipRightMirror()
     {
         Wake();
         Camera.main.nearClipPlane = .5f;
@@ -232,7 +232,7 @@ public class HudTests : SceneTest
     }
 
     [Fact]
-    public void Banner_HideLoadsNext_NoneWhenAdsOff()
+    public void BannerHideLoadsNextNoneWhenAdsOff()
     {
         Wake();
         var b = ui.googleBanner;
