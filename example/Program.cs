@@ -44,7 +44,7 @@ static class Program
                 s.car.SendMessage("OnCollisionEnter", new Collision());
                 Show("Crashed into a barrier: damage " + s.gm.damage);
                 s.gm.OnTrafficPenalty();
-                Show("Speeding ticket: -" + s.ui.txtMoney.text.TrimStart('-'));
+                Show("Speeding ticket: -" + s.ui.txtMoney.text.TrimStart('-') + ", cut from the pay");
                 s.ui.btnStartStop.GetComponent<UIEngineStartStop>().OnClicked();
                 s.DriveTo(waypoint.position, 12);
             }

@@ -318,13 +318,12 @@ public class UIGame : Singleton<UIGame> {
     }
 
     /// <summary>
-    /// Unlike Buy, this charges at once and shows the amount for 3 s.
+    /// Shows the amount for 3 s with its sound; no money is taken here.
     /// </summary>
     public void ShowPrice(int price) {
         txtInfo.text = string.Empty;
         txtMoney.text = "-" + price.ToString();
         moneyObject.SetActive(true);
-        Player.AddMoney(-price);
         Singleton<AudioManager>.ins.Play("cash");
         Invoke("PriceDisable", 3f);
     }

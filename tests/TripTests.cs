@@ -163,21 +163,23 @@ public class TripTests : SceneTest
         Assert.True(ui.buttonsGameOver.activeSelf);
     }
 
-    [Fact]
-    public void PenaltyIsChargedAndCutFromAPayNeverBelowZero()
+    [Theory]
+    [InlineData(1000, 2113)]
+    [InlineData(5000, 0)]
+    public void PenaltyIsShownAndCutFromThePayOnceNeverBelowZero(int price, int pay)
     {
-        Trip(t => t.gm.trafficPenaltyPrice = 5000);
+        Trip(t => t.gm.trafficPenaltyPrice = price);
         gm.GameSuccess();
         Assert.Empty(p.Deliveries);
         Gps();
         gm.OnTrafficPenalty();
         Run(2.9f);
-        Assert.Equal((-5000, "-5000", true), (p.Money, ui.txtMoney.text, ui.moneyObject.activeSelf));
+        Assert.Equal((0, "-" + price, true), (p.Money, ui.txtMoney.text, ui.moneyObject.activeSelf));
         Run(.2f);
         Assert.False(ui.moneyObject.activeSelf);
         gm.GameSuccess();
         Run(4);
-        Assert.Equal((-5000, "-5000", "1"), (p.Money, ui.txtDamage.text, ui.txtCrashCount.text));
+        Assert.Equal((pay, "-" + price, "1"), (p.Money, ui.txtDamage.text, ui.txtCrashCount.text));
     }
 
     [Fact]
