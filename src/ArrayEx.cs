@@ -19,7 +19,7 @@ public static class ArrayEx
         {
             return new T();
         }
-        if (index >= source.Length)
+        if (index < 0 || index >= source.Length)
         {
             return new T();
         }

@@ -271,7 +271,7 @@ public class GameManager : Singleton<GameManager>
 
     /// <summary>
     /// Writes go into the shared settings asset. 0 turns off both tilt and wheel steering, 1 and 2
-    /// turn one of them on, and other values leave the asset as it is.
+    /// turn one of them on and the other off, and other values leave the asset as it is.
     /// </summary>
     void RCC_SetControls()
     {
@@ -285,9 +285,11 @@ public class GameManager : Singleton<GameManager>
         else if (Player.Instance.SelectedControl == 1)
         {
             RCCSettingsAsset.useAccelerometerForSteering = true;
+            RCCSettingsAsset.useSteeringWheelForSteering = false;
         }
         else if (Player.Instance.SelectedControl == 2)
         {
+            RCCSettingsAsset.useAccelerometerForSteering = false;
             RCCSettingsAsset.useSteeringWheelForSteering = true;
         }
     }

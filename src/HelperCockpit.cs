@@ -93,17 +93,21 @@ public class HelperCockpit : MonoBehaviour
         // Coroutines cannot start on an inactive object, so the call is skipped entirely.
         if (!gameObject.activeInHierarchy) return;
 
+        // Started by name, so a fade still running can be stopped before the next one.
+        StopCoroutine("GlassFadeIn");
+        StopCoroutine("GlassFadeOut");
+
         if (on)
         {
             weatherEffect.SetActive(true);
             if (glasses.Length > 0)
-                StartCoroutine(GlassFadeIn());
+                StartCoroutine("GlassFadeIn");
         }
         else
         {
             weatherEffect.SetActive(false);
             if (glasses.Length > 0)
-                StartCoroutine(GlassFadeOut());
+                StartCoroutine("GlassFadeOut");
         }
     }
 
@@ -133,6 +137,9 @@ public class HelperCockpit : MonoBehaviour
     public void WiperStop()
     {
         wiperEffect.Stop();
+        // Each loop is killed once its rewind is back at the start.
+        foreach (Tweener tweener in tweeners)
+            tweener.OnRewind(() => tweener.Kill());
         tweeners.Clear();
 
         foreach (Transform wiper in wipers)
@@ -144,7 +151,8 @@ public class HelperCockpit : MonoBehaviour
 
     IEnumerator GlassFadeOut()
     {
-        float alpha = 1;
+        // Each fade starts from the glass's present alpha.
+        float alpha = glassMaterials[0].color.a;
 
         while (alpha > 0)
         {
@@ -162,7 +170,7 @@ public class HelperCockpit : MonoBehaviour
 
     IEnumerator GlassFadeIn()
     {
-        float alpha = 0;
+        float alpha = glassMaterials[0].color.a;
 
         while (alpha < 1)
         {

@@ -12,7 +12,7 @@ public static class Regions
     {
         { SystemLanguage.Afrikaans, "ZAF" },
         { SystemLanguage.Arabic, "SAU" },
-        { SystemLanguage.Basque, "USA" },
+        { SystemLanguage.Basque, "ESP" },
         { SystemLanguage.Belarusian, "BLR" },
         { SystemLanguage.Bulgarian, "BGR" },
         { SystemLanguage.Catalan, "ESP" },

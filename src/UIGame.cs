@@ -84,6 +84,10 @@ public class UIGame : Singleton<UIGame> {
     bool gamePaused;
     bool gameOver;
     /// <summary>
+    /// Set from a purchase until Animation has taken its price.
+    /// </summary>
+    bool buying;
+    /// <summary>
     /// Time scale saved when pausing, so resume can restore it.
     /// </summary>
     float currentGameTimeScale;
@@ -232,6 +236,9 @@ public class UIGame : Singleton<UIGame> {
     /// stored by BuyPanel.
     /// </summary>
     public void Buy() {
+        // A tap while a purchase is still being paid buys nothing more.
+        if (buying)
+            return;
 
         int price = 0;
 
@@ -280,6 +287,7 @@ public class UIGame : Singleton<UIGame> {
             // The bar was set without animation in BuyPanel, so this jump to full animates.
             buyBar.Value = 1;
 
+            buying = true;
             StartCoroutine(Animation(price));
         } else {
             ShowMessage(I2.Loc.Localization.Get("NotEnoughCashForThis"), I2.Loc.Localization.Get("NotEnoughCash"));
@@ -314,6 +322,7 @@ public class UIGame : Singleton<UIGame> {
         EnableCar();
         Singleton<AudioManager>.ins.Play("cash");
         Player.AddMoney(-price);
+        buying = false;
         BuyCancel();
     }
 
@@ -587,14 +596,15 @@ public class UIGame : Singleton<UIGame> {
     bool rightMirrorUi;
 
     /// <summary>
-    /// Side views work only in FPS mode. The near clip plane is saved and lowered to 0.1 while
-    /// looking sideways.
+    /// Side views work only in FPS mode. The near clip plane is saved, unless a side view has
+    /// already lowered it, and lowered to 0.1 while looking sideways.
     /// </summary>
     public void BtnCameraLeft() {
         if (Singleton<GameManager>.ins.carCamera.cameraMode != RCC_Camera.CameraMode.FPS)
             return;
 
-        defaultNCP = Camera.main.nearClipPlane;
+        if (Camera.main.nearClipPlane != 0.1f)
+            defaultNCP = Camera.main.nearClipPlane;
 
         Camera.main.nearClipPlane = 0.1f;
 
@@ -610,7 +620,8 @@ public class UIGame : Singleton<UIGame> {
         Singleton<GameManager>.ins.effectsBody.SetMirror(1, true);
 
 
-        defaultNCP = Camera.main.nearClipPlane;
+        if (Camera.main.nearClipPlane != 0.1f)
+            defaultNCP = Camera.main.nearClipPlane;
 
         Camera.main.nearClipPlane = 0.1f;
 

@@ -13,6 +13,7 @@ public class ArrayExTests : SceneTest
         Assert.NotSame(x, items.Get(3));
         Assert.Same(x, ArrayEx.Get(ref items, 1, false));
         Assert.NotSame(x, ArrayEx.Get(ref items, 3));
+        Assert.NotSame(x, ArrayEx.Get(ref items, -1));
         Assert.DoesNotContain(null, items);
     }
 

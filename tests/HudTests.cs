@@ -120,10 +120,12 @@ public class HudTests : SceneTest
         Meters(60, 0);
         ui.BuyPanel(St.restaurant);
         ui.Buy();
+        ui.Buy();
         Assert.Equal("0 100", ui.txtWarning.text + " " + ui.txtEat.text);
         Sounds();
         Run(25);
         Assert.DoesNotContain("hungry", Sounds());
+        Assert.Equal(50, Player.Instance.Money);
     }
 
     [Fact]
@@ -134,6 +136,7 @@ public class HudTests : SceneTest
         ui.BuyPanel(St.restaurant);
         ui.Buy();
         Assert.Equal("1", ui.txtWarning.text);
+        Run(13.1f);
         ui.BuyPanel(St.hotel);
         ui.Buy();
         Assert.Equal("0 100 False", ui.txtWarning.text + " " + ui.txtSleep.text + " " + ui.sleepEffect.gameObject.activeSelf);

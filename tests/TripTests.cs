@@ -80,8 +80,8 @@ public class TripTests : SceneTest
 
     [Theory]
     [InlineData(0, 0, true, false, false, TPS)]
-    [InlineData(1, 1, false, true, false, FPS)]
-    [InlineData(2, 2, false, false, true, TOP)]
+    [InlineData(1, 1, true, true, false, FPS)]
+    [InlineData(2, 2, true, false, true, TOP)]
     [InlineData(3, 3, true, true, true, FRONT)]
     public void ControlsAndCameraFollowThePlayer(int control, int camera, bool preset, bool tilt, bool wheel, RCC_Camera.CameraMode mode)
     {

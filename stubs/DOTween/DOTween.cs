@@ -19,6 +19,7 @@ namespace DG.Tweening
         internal object target;
         /// <summary>Advances by dt; true once the tween has ended.</summary>
         internal abstract bool Step(float dt);
+        public void Kill(bool complete = false) { DOTween.tweens.Remove(this); }
     }
 
     public class Tweener : Tween
@@ -29,7 +30,7 @@ namespace DG.Tweening
         int loops = 1;
         LoopType loopType;
         Ease ease;
-        TweenCallback onComplete;
+        TweenCallback onComplete, onRewind;
         bool started;
         internal bool rewinding;
         float elapsed, pos;
@@ -43,6 +44,7 @@ namespace DG.Tweening
         public Tweener SetLoops(int loops, LoopType loopType) { this.loops = loops; this.loopType = loopType; return this; }
         public Tweener SetEase(Ease ease) { this.ease = ease; return this; }
         public Tweener OnComplete(TweenCallback action) { onComplete = action; return this; }
+        public Tweener OnRewind(TweenCallback action) { onRewind = action; return this; }
         public void Restart(bool includeDelay = true, float changeDelayTo = -1) { elapsed = 0; rewinding = false; if (started) Apply(0); }
 
         void Apply(float p) { pos = p; set(ease == Ease.InOutSine ? (1 - (float)Math.Cos(Math.PI * p)) / 2 : p); }
@@ -53,6 +55,7 @@ namespace DG.Tweening
             if (rewinding)
             {
                 Apply(Math.Max(0, pos - (duration > 0 ? dt / duration : 1)));
+                if (pos <= 0 && onRewind != null) onRewind();
                 return pos <= 0;
             }
             elapsed += dt;
