@@ -12,30 +12,30 @@ public static class Messenger<T>
 		MessengerInternal.OnListenerAdding(eventType, handler);
 		// The indexer reads an existing entry and throws KeyNotFoundException if the key is
 		// absent.
-		Messenger<T>.eventTable[eventType] = (Callback<T>)Messenger<T>.eventTable[eventType] + handler;
+		eventTable[eventType] = (Callback<T>)eventTable[eventType] + handler;
 	}
 
 	public static void RemoveListener(string eventType, Callback<T> handler)
 	{
 		MessengerInternal.OnListenerRemoving(eventType, handler);
-		Messenger<T>.eventTable[eventType] = (Callback<T>)Messenger<T>.eventTable[eventType] - handler;
+		eventTable[eventType] = (Callback<T>)eventTable[eventType] - handler;
 		MessengerInternal.OnListenerRemoved(eventType);
 	}
 
 	public static void Broadcast(string eventType, T arg1)
 	{
-		Messenger<T>.Broadcast(eventType, arg1, MessengerInternal.DEFAULT_MODE);
+		Broadcast(eventType, arg1, MessengerInternal.DEFAULT_MODE);
 	}
 
 	public static void Broadcast(string eventType, T arg1, MessengerMode mode)
 	{
 		MessengerInternal.OnBroadcasting(eventType, mode);
-		Delegate @delegate;
+		Delegate d;
 		// A missing key is ignored. An entry of another type makes the as-cast return null, which
 		// throws below.
-		if (Messenger<T>.eventTable.TryGetValue(eventType, out @delegate))
+		if (eventTable.TryGetValue(eventType, out d))
 		{
-			Callback<T> callback = @delegate as Callback<T>;
+			Callback<T> callback = d as Callback<T>;
 			if (callback != null)
 			{
 				// Runs every handler synchronously in the order added. A throwing handler stops
