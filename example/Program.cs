@@ -20,7 +20,7 @@ static class Program
         Player.AddMoney(1000);
         s = TripScene.Build();
         Host.Step(.1f);
-        Show("Trip scene loaded: job '" + MissionManager.ins.workName + "', truck at " + s.car.transform.position + ", raining " + Singleton<TOD_EventManager>.ins.isRaining);
+        Show("Trip scene loaded: job '" + MissionManager.ins.workName + "', truck at " + s.car.transform.position + ", raining " + TOD_EventManager.ins.isRaining);
 
         Host.Run(2.5f, .1f);
         Show("The driving tutorial starts");

@@ -66,7 +66,7 @@ public class HelperCockpit : MonoBehaviour
     public void WiperControl()
     {
         // Unlike GlassEfect, this sets alpha instantly, with no fade.
-        bool rain = Singleton<TOD_EventManager>.ins.isRaining;
+        bool rain = TOD_EventManager.ins.isRaining;
 
         if (rain)
         {

@@ -23,6 +23,6 @@ public class TOD_WeatherManager : Singleton<TOD_WeatherManager>
 
         TOD_Sky.Instance.Atmosphere.Fogginess = atmosphere == Atmosphere.Fog ? 1 : 0;
         TOD_Sky.Instance.Clouds.Coverage = (float)cloud / (float)Clouds.Overcast;
-        Singleton<TOD_EventManager>.ins.isRaining = rain != Rain.None;
+        TOD_EventManager.ins.isRaining = rain != Rain.None;
     }
 }

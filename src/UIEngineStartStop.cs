@@ -11,7 +11,7 @@ public class UIEngineStartStop : MonoBehaviour
     public void OnClicked()
     {
         engineOn = !engineOn;
-        RCC_CarControllerV3 car = Singleton<GameManager>.ins.carController;
+        RCC_CarControllerV3 car = GameManager.ins.carController;
         if (engineOn)
             car.engineRunning = true;
         else

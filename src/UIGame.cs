@@ -97,15 +97,15 @@ public class UIGame : Singleton<UIGame> {
     public override void Awake() {
         base.Awake();
 
-        Singleton<LoadingScreen>.ins.FadeOut();
+        LoadingScreen.ins.FadeOut();
     }
 
     void Start() {
-        _fuelTick = Singleton<GameManager>.ins.fuelDecreaseTime;
-        _hungryTick = Singleton<GameManager>.ins.eatDecreaseTime;
-        _sleepTick = Singleton<GameManager>.ins.sleepDecreaseTime;
+        _fuelTick = GameManager.ins.fuelDecreaseTime;
+        _hungryTick = GameManager.ins.eatDecreaseTime;
+        _sleepTick = GameManager.ins.sleepDecreaseTime;
 
-        imgPlayer.sprite = Singleton<AvatarManager>.ins.GetAvatar(Player.Instance.Avatar, Player.Instance.AvatarGender);
+        imgPlayer.sprite = AvatarManager.ins.GetAvatar(Player.Instance.Avatar, Player.Instance.AvatarGender);
 
         remainingTime.SetActive(false);
 
@@ -115,7 +115,7 @@ public class UIGame : Singleton<UIGame> {
     void LateUpdate() {
         // Nothing drains while the truck is missing or moving at speed 5 or less, so parking or
         // idling costs no fuel, food or sleep.
-        if (!Singleton<GameManager>.ins.carController || Singleton<GameManager>.ins.carController.speed <= 5) return;
+        if (!GameManager.ins.carController || GameManager.ins.carController.speed <= 5) return;
 
         Fuel();
         Hungry();
@@ -142,23 +142,23 @@ public class UIGame : Singleton<UIGame> {
 
     void Fuel() {
         // A body with a zero drain amount never uses fuel.
-        if (Singleton<GameManager>.ins.assetBody.fuelDecreaseAmount == 0)
+        if (GameManager.ins.assetBody.fuelDecreaseAmount == 0)
             return;
 
         _fuelTick -= Time.deltaTime;
         // Fuel drops by a fixed step once per fuelDecreaseTime, only while the tank is above zero.
-        if (_fuelTick <= 0 && Singleton<GameManager>.ins.selectedTruck.fuel > 0) {
-            _fuelTick = Singleton<GameManager>.ins.fuelDecreaseTime;
-            Singleton<GameManager>.ins.selectedTruck.fuel -= Singleton<GameManager>.ins.assetBody.fuelDecreaseAmount;
+        if (_fuelTick <= 0 && GameManager.ins.selectedTruck.fuel > 0) {
+            _fuelTick = GameManager.ins.fuelDecreaseTime;
+            GameManager.ins.selectedTruck.fuel -= GameManager.ins.assetBody.fuelDecreaseAmount;
             FuelControl();
         }
     }
 
     void FuelControl() {
-        fuelBar.Value = Singleton<GameManager>.ins.selectedTruck.fuel;
+        fuelBar.Value = GameManager.ins.selectedTruck.fuel;
 
         // An empty tank opens the buy panel at the road price, since fromStation is false here.
-        if (Singleton<GameManager>.ins.selectedTruck.fuel <= 0) {
+        if (GameManager.ins.selectedTruck.fuel <= 0) {
             Debug.Log("Out Of Fuel!");
             selectedStation = TriggerStation.Station.fuel;
             BuyPanel(TriggerStation.Station.fuel, false);
@@ -170,8 +170,8 @@ public class UIGame : Singleton<UIGame> {
     /// result is 200 * 0.75 = 150.
     /// </summary>
     int FuelPriceCalculate(bool fromStation) {
-        float restTruckFuel = 1 - Singleton<GameManager>.ins.selectedTruck.fuel;
-        ObscuredInt price = !fromStation ? Singleton<GameManager>.ins.fuelPriceRoad : Singleton<GameManager>.ins.fuelPriceStation;
+        float restTruckFuel = 1 - GameManager.ins.selectedTruck.fuel;
+        ObscuredInt price = !fromStation ? GameManager.ins.fuelPriceRoad : GameManager.ins.fuelPriceStation;
         price = (ObscuredInt)Number.ToInt(price * restTruckFuel);
         return price;
     }
@@ -181,11 +181,11 @@ public class UIGame : Singleton<UIGame> {
         // The meter must still be above zero to tick. This keeps the zero branch, the warning and
         // the repeating sound to once per empty meter.
         if (_hungryTick <= 0 && hungry > 0) {
-            _hungryTick = Singleton<GameManager>.ins.eatDecreaseTime;
-            hungry -= Singleton<GameManager>.ins.eatDecreaseAmount;
+            _hungryTick = GameManager.ins.eatDecreaseTime;
+            hungry -= GameManager.ins.eatDecreaseAmount;
             if (hungry <= 0) {
                 Debug.Log("Hungry!");
-                Singleton<AudioManager>.ins.Play("warning");
+                AudioManager.ins.Play("warning");
                 hungry = 0;
                 warning++;
                 txtWarning.text = warning.ToString();
@@ -202,17 +202,17 @@ public class UIGame : Singleton<UIGame> {
     }
 
     void HungrySound() {
-        Singleton<AudioManager>.ins.Play("hungry");
+        AudioManager.ins.Play("hungry");
     }
 
     void Sleep() {
         _sleepTick -= Time.deltaTime;
         if (_sleepTick <= 0 && sleep > 0) {
-            _sleepTick = Singleton<GameManager>.ins.sleepDecreaseTime;
-            sleep -= Singleton<GameManager>.ins.sleepDecreaseAmount;
+            _sleepTick = GameManager.ins.sleepDecreaseTime;
+            sleep -= GameManager.ins.sleepDecreaseAmount;
             if (sleep <= 0) {
                 Debug.Log("Sleep!");
-                Singleton<AudioManager>.ins.Play("warning");
+                AudioManager.ins.Play("warning");
                 sleepEffect.enabled = true;
                 sleepEffect.gameObject.SetActive(true);
                 sleep = 0;
@@ -228,7 +228,7 @@ public class UIGame : Singleton<UIGame> {
     }
 
     void SleepSound() {
-        Singleton<AudioManager>.ins.Play("yawn");
+        AudioManager.ins.Play("yawn");
     }
 
     /// <summary>
@@ -245,20 +245,20 @@ public class UIGame : Singleton<UIGame> {
         if (selectedStation == TriggerStation.Station.fuel)
             price = FuelPriceCalculate(_fromStation);
         else if (selectedStation == TriggerStation.Station.restaurant)
-            price = Singleton<GameManager>.ins.foodPrice;
+            price = GameManager.ins.foodPrice;
         else if (selectedStation == TriggerStation.Station.hotel)
-            price = Singleton<GameManager>.ins.sleepPrice;
+            price = GameManager.ins.sleepPrice;
 
         // Money is only checked here. It is taken 13 s later in Animation, using the price
         // captured now.
         if (Player.Instance.Money >= price) {
             if (selectedStation == TriggerStation.Station.fuel) {
-                Singleton<AudioManager>.ins.Play("fuel");
-                Singleton<GameManager>.ins.selectedTruck.fuel = 1;
-                Player.UpdateTruck(Singleton<GameManager>.ins.selectedTruck);
+                AudioManager.ins.Play("fuel");
+                GameManager.ins.selectedTruck.fuel = 1;
+                Player.UpdateTruck(GameManager.ins.selectedTruck);
                 FuelControl();
             } else if (selectedStation == TriggerStation.Station.restaurant) {
-                Singleton<AudioManager>.ins.Play("eat");
+                AudioManager.ins.Play("eat");
                 // The warning count goes down only if this meter had hit zero, which keeps it
                 // matched with the increment.
                 if (hungry <= 0) {
@@ -320,7 +320,7 @@ public class UIGame : Singleton<UIGame> {
     IEnumerator Animation(int price) {
         yield return new WaitForSeconds(13);
         EnableCar();
-        Singleton<AudioManager>.ins.Play("cash");
+        AudioManager.ins.Play("cash");
         Player.AddMoney(-price);
         buying = false;
         BuyCancel();
@@ -333,7 +333,7 @@ public class UIGame : Singleton<UIGame> {
         txtInfo.text = string.Empty;
         txtMoney.text = "-" + price.ToString();
         moneyObject.SetActive(true);
-        Singleton<AudioManager>.ins.Play("cash");
+        AudioManager.ins.Play("cash");
         Invoke("PriceDisable", 3f);
     }
 
@@ -348,8 +348,8 @@ public class UIGame : Singleton<UIGame> {
         // releases it.
         DisableCar();
 
-        if (Singleton<GameManager>.ins.carController.engineRunning) {
-            Singleton<GameManager>.ins.carController.KillEngine();
+        if (GameManager.ins.carController.engineRunning) {
+            GameManager.ins.carController.KillEngine();
             btnStartStop.SetActive(true);
             // After the engine is killed, the start/stop button is shown and its click handler is
             // run.
@@ -357,7 +357,7 @@ public class UIGame : Singleton<UIGame> {
         }
 
         MMVibrationManager.Haptic(HapticTypes.Warning);
-        Singleton<AudioManager>.ins.Play("click");
+        AudioManager.ins.Play("click");
 
         selectedStation = station;
 
@@ -366,14 +366,14 @@ public class UIGame : Singleton<UIGame> {
         if (selectedStation == TriggerStation.Station.fuel)
             price = FuelPriceCalculate(fromStation);
         else if (selectedStation == TriggerStation.Station.restaurant)
-            price = Singleton<GameManager>.ins.foodPrice;
+            price = GameManager.ins.foodPrice;
         else if (selectedStation == TriggerStation.Station.hotel)
-            price = Singleton<GameManager>.ins.sleepPrice;
+            price = GameManager.ins.sleepPrice;
 
         if (selectedStation == TriggerStation.Station.fuel) {
             string header = string.Empty;
             // A body that is not a fuel body gets the "Charge" header.
-            if (Singleton<GameManager>.ins.assetBody && !Singleton<GameManager>.ins.assetBody.isFuel) {
+            if (GameManager.ins.assetBody && !GameManager.ins.assetBody.isFuel) {
                 header = I2.Loc.Localization.Get("Charge");
             } else {
                 header = I2.Loc.Localization.Get("BuyFuel");
@@ -382,7 +382,7 @@ public class UIGame : Singleton<UIGame> {
             _fromStation = fromStation;
             // For fuel the bar starts at the current tank level. For food and sleep it starts
             // empty.
-            BuyBarUISetValue(Singleton<GameManager>.ins.selectedTruck.fuel);
+            BuyBarUISetValue(GameManager.ins.selectedTruck.fuel);
         } else if (selectedStation == TriggerStation.Station.hotel) {
             BuyBarUISetValue(0);
             txtHeader.text = I2.Loc.Localization.Get("BuySleep");
@@ -410,9 +410,9 @@ public class UIGame : Singleton<UIGame> {
 
         damageBar.gameObject.SetActive(true);
         // Damage builds up across crashes. Reaching 1 ends the game.
-        Singleton<GameManager>.ins.damage += value;
-        damageBar.Value = Singleton<GameManager>.ins.damage;
-        if (Singleton<GameManager>.ins.damage >= 1) {
+        GameManager.ins.damage += value;
+        damageBar.Value = GameManager.ins.damage;
+        if (GameManager.ins.damage >= 1) {
             Debug.Log("Crashed!!");
             GameOver();
         }
@@ -427,17 +427,17 @@ public class UIGame : Singleton<UIGame> {
     }
 
     public void DisableCar() {
-        Singleton<GameManager>.ins.carController.gasInput = 0f;
-        Singleton<GameManager>.ins.carController.brakeInput = 1f;
-        Singleton<GameManager>.ins.carController.handbrakeInput = 1f;
-        Singleton<GameManager>.ins.carController.canControl = false;
+        GameManager.ins.carController.gasInput = 0f;
+        GameManager.ins.carController.brakeInput = 1f;
+        GameManager.ins.carController.handbrakeInput = 1f;
+        GameManager.ins.carController.canControl = false;
     }
 
     public void EnableCar() {
-        Singleton<GameManager>.ins.carController.gasInput = 0f;
-        Singleton<GameManager>.ins.carController.brakeInput = 0f;
-        Singleton<GameManager>.ins.carController.handbrakeInput = 0f;
-        Singleton<GameManager>.ins.carController.canControl = true;
+        GameManager.ins.carController.gasInput = 0f;
+        GameManager.ins.carController.brakeInput = 0f;
+        GameManager.ins.carController.handbrakeInput = 0f;
+        GameManager.ins.carController.canControl = true;
     }
 
     /// <summary>
@@ -451,8 +451,8 @@ public class UIGame : Singleton<UIGame> {
         cruiseControl.CruiseOff();
         DisableCar();
         
-        if (Singleton<GameManager>.ins.carController.engineRunning) {
-            Singleton<GameManager>.ins.carController.KillEngine();
+        if (GameManager.ins.carController.engineRunning) {
+            GameManager.ins.carController.KillEngine();
         }
 
         StartCoroutine(LoadWait(scene));
@@ -465,11 +465,11 @@ public class UIGame : Singleton<UIGame> {
     IEnumerator LoadWait(string scene) {
         // One second passes before the loading screen takes over.
         yield return new WaitForSeconds(1);
-        Singleton<LoadingScreen>.ins.LoadScene(scene);
+        LoadingScreen.ins.LoadScene(scene);
     }
 
     public void ShowMessage(string message, string header = "") {
-        Singleton<AudioManager>.ins.Play("click");
+        AudioManager.ins.Play("click");
 
         if (string.IsNullOrEmpty(header))
             header = I2.Loc.Localization.Get("Warning");
@@ -503,7 +503,7 @@ public class UIGame : Singleton<UIGame> {
         Time.timeScale = currentGameTimeScale;
         AudioListener.volume = 1;
         gamePaused = false;
-        Singleton<AudioManager>.ins.Play("click");
+        AudioManager.ins.Play("click");
     }
 
     void WaitPause() {
@@ -531,7 +531,7 @@ public class UIGame : Singleton<UIGame> {
     public void ShowSuccess(int delivery, int parkExtra, int damage, int deliveryTime, int total, int crashed, string deliveryTimeString) {
         buttonsSuccess.SetActive(false);
         CancelAllEffects();
-        Singleton<AudioManager>.ins.Play("click");
+        AudioManager.ins.Play("click");
         UIManager.HideUiElement("Delivery", "GamePlay");
         UIManager.HideUiElement("Game", "GamePlay");
         UIManager.ShowUiElement("GameSuccess", "GamePlay");
@@ -546,19 +546,19 @@ public class UIGame : Singleton<UIGame> {
     /// </summary>
     IEnumerator CalculateScores(int delivery, int parkExtra, int damage, int deliveryTime, int total) {
         yield return new WaitForSeconds(1);
-        Singleton<AudioManager>.ins.Play("cash");
+        AudioManager.ins.Play("cash");
         StartCoroutine(txtDelivery.UpdateTextAmount(delivery, "+"));
         yield return new WaitForSeconds(1);
         // A park bonus of zero is left out of the tally.
         if(parkExtra > 0) {
-            Singleton<AudioManager>.ins.Play("cash");
+            AudioManager.ins.Play("cash");
             StartCoroutine(txtParkExtra.UpdateTextAmount(parkExtra, "+"));
         }
         yield return new WaitForSeconds(1);
 
         // Only a negative damage value is shown, in red and without a plus sign.
         if (damage < 0) {
-            Singleton<AudioManager>.ins.Play("cash");
+            AudioManager.ins.Play("cash");
             txtDamage.color = Color.red;
             StartCoroutine(txtDamage.UpdateTextAmount(damage));
         }
@@ -566,17 +566,17 @@ public class UIGame : Singleton<UIGame> {
 
         // Zero or negative delivery time is a penalty. It is shown in red and without a plus sign.
         if (deliveryTime > 0) {
-            Singleton<AudioManager>.ins.Play("cash");
+            AudioManager.ins.Play("cash");
             StartCoroutine(txtDeliveryTime.UpdateTextAmount(deliveryTime, "+"));
         } else {
-            Singleton<AudioManager>.ins.Play("cash");
+            AudioManager.ins.Play("cash");
             txtDeliveryTime.color = Color.red;
             txtDeliveryTimeString.color = Color.red;
             StartCoroutine(txtDeliveryTime.UpdateTextAmount(deliveryTime));
         }
         yield return new WaitForSeconds(1);
 
-        Singleton<AudioManager>.ins.Play("cash");
+        AudioManager.ins.Play("cash");
         StartCoroutine(txtTotal.UpdateTextAmount(total, "+"));
 
         yield return new WaitForSeconds(1);
@@ -600,7 +600,7 @@ public class UIGame : Singleton<UIGame> {
     /// already lowered it, and lowered to 0.1 while looking sideways.
     /// </summary>
     public void BtnCameraLeft() {
-        if (Singleton<GameManager>.ins.carCamera.cameraMode != RCC_Camera.CameraMode.FPS)
+        if (GameManager.ins.carCamera.cameraMode != RCC_Camera.CameraMode.FPS)
             return;
 
         if (Camera.main.nearClipPlane != 0.1f)
@@ -610,14 +610,14 @@ public class UIGame : Singleton<UIGame> {
 
         // Pitch -5 with yaw -48 turns the view left. The right view uses +48.
         Vector3 target = new Vector3(-5, -48);
-        Singleton<GameManager>.ins.carCamera.pivot.transform.DOLocalRotate(target, 1f);
+        GameManager.ins.carCamera.pivot.transform.DOLocalRotate(target, 1f);
     }
 
     public void BtnCameraRight() {
-        if (Singleton<GameManager>.ins.carCamera.cameraMode != RCC_Camera.CameraMode.FPS)
+        if (GameManager.ins.carCamera.cameraMode != RCC_Camera.CameraMode.FPS)
             return;
 
-        Singleton<GameManager>.ins.effectsBody.SetMirror(1, true);
+        GameManager.ins.effectsBody.SetMirror(1, true);
 
 
         if (Camera.main.nearClipPlane != 0.1f)
@@ -626,31 +626,31 @@ public class UIGame : Singleton<UIGame> {
         Camera.main.nearClipPlane = 0.1f;
 
         Vector3 target = new Vector3(-5, 48);
-        Singleton<GameManager>.ins.carCamera.pivot.transform.DOLocalRotate(target, 1f);
+        GameManager.ins.carCamera.pivot.transform.DOLocalRotate(target, 1f);
     }
 
     public void BtnCameraNormal() {
-        if (Singleton<GameManager>.ins.carCamera.cameraMode != RCC_Camera.CameraMode.FPS)
+        if (GameManager.ins.carCamera.cameraMode != RCC_Camera.CameraMode.FPS)
             return;
 
         Vector3 target = new Vector3(0, 0);
         // The saved near clip plane is restored only once the turn back has finished.
-        Singleton<GameManager>.ins.carCamera.pivot.transform.DOLocalRotate(target, 1f).OnComplete(() => {
+        GameManager.ins.carCamera.pivot.transform.DOLocalRotate(target, 1f).OnComplete(() => {
             Camera.main.nearClipPlane = defaultNCP;
         });
 
         if (!rightMirrorUi)
-            Singleton<GameManager>.ins.effectsBody.SetMirror(1, false);
+            GameManager.ins.effectsBody.SetMirror(1, false);
     }
 
     public void SetRightMirrorEnable() {
         rightMirrorUi = true;
-        Singleton<GameManager>.ins.effectsBody.SetMirror(1, true);
+        GameManager.ins.effectsBody.SetMirror(1, true);
     }
 
     public void SetRightMirrorDisable() {
         rightMirrorUi = false;
-        Singleton<GameManager>.ins.effectsBody.SetMirror(1, false);
+        GameManager.ins.effectsBody.SetMirror(1, false);
     }
 
     public void ShowBanner() {

@@ -34,7 +34,7 @@ public class TripTests : SceneTest
     {
         Trip();
         ParkArea park = Object.FindObjectOfType<ParkArea>();
-        Assert.Equal(("Game - Steel to the port", true, ParkArea.ParkType.Front), (MnAnalytics.ins.screens.Single(), Singleton<TOD_EventManager>.ins.isRaining, park.parkType));
+        Assert.Equal(("Game - Steel to the port", true, ParkArea.ParkType.Front), (MnAnalytics.ins.screens.Single(), TOD_EventManager.ins.isRaining, park.parkType));
         Assert.False(CurvedWorldAutoValue.ins.bend || TrafficSpawner.ins.active || RoadManager.ins.active);
         Near(new Vector3(0, 0, 490), park.transform);
         Near(new Vector3(3, 0, 10), s.car.transform);
