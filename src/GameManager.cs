@@ -177,7 +177,7 @@ public class GameManager : Singleton<GameManager>
                     carObject = Instantiate(truckPrefab, mapPointStart.startPoint.position, mapPointStart.startPoint.rotation);
 
                 carController = carObject.GetComponent<RCC_CarControllerV3>();
-                GameObject dollyPrefab = ((Component)dbDoly.GetByID(dolyId)).gameObject;
+                GameObject dollyPrefab = dbDoly.GetByID(dolyId).gameObject;
                 GameObject dolyObject = Instantiate(dollyPrefab, mapPointStart.dolyPoint.position, mapPointStart.dolyPoint.rotation);
                 // The pivot sits at the trailer's first child, so zeroing the pivot under
                 // dolyPoint puts that child, not the trailer's origin, on the point.

@@ -172,7 +172,7 @@ public class UIGame : Singleton<UIGame> {
     int FuelPriceCalculate(bool fromStation) {
         float restTruckFuel = 1 - GameManager.ins.selectedTruck.fuel;
         ObscuredInt price = !fromStation ? GameManager.ins.fuelPriceRoad : GameManager.ins.fuelPriceStation;
-        price = (ObscuredInt)Number.ToInt(price * restTruckFuel);
+        price = Number.ToInt(price * restTruckFuel);
         return price;
     }
 
